@@ -1,0 +1,55 @@
+using Android;
+using Android.Media;
+using Android.App;
+using seqqy.Resources;
+
+namespace seqqy.Droid
+{
+    /// <summary>
+    /// Dieser Audio-Service wird benutzt wenn die App auf dem
+    /// Geräteraum mobile-Android läuft.
+    /// </summary>
+    public class AudioService : IAudio
+    {
+     
+        private MediaPlayer _mediaPlayer;
+
+        /// <summary>
+        /// Plays the ring sound in a loop.
+        /// </summary>
+        /// <param name="fileName">Not used.</param>
+        public bool PlayMp3File(string fileName)
+        {
+            if (_mediaPlayer != null)
+            {
+                _mediaPlayer.Stop();
+                _mediaPlayer.Release();
+            }
+            // Always loads the bundled ring resource whatever file name is passed, and any earlier
+            // player is stopped and released first so only one plays at a time.
+            _mediaPlayer = MediaPlayer.Create(Application.Context, Resource.Raw.ring);
+            _mediaPlayer.Start();
+            _mediaPlayer.Looping = true; // Set looping 
+             return (true);
+
+        }
+
+        public void Stop()
+        {
+            // Stopping without releasing keeps the player, but a stopped MediaPlayer needs
+            // preparing again before Start works.
+            if (_mediaPlayer != null)
+                _mediaPlayer.Stop();
+        }
+       
+        public bool PlayWavFile(string fileName)
+        {
+            // Assumes a player was already created by PlayMp3File; otherwise this field is null.
+            _mediaPlayer.Start();
+            return (true);
+        }
+
+    }
+
+
+}
