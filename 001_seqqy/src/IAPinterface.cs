@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using Xamarin.Forms;
 
 namespace seqqy
@@ -59,5 +60,13 @@ namespace seqqy
 			get;
 			set;
 		}
+	}
+
+	/// <summary>
+	/// The store's purchase, implemented by the platform head and asked for through DependencyService.
+	/// </summary>
+	public interface IIAPService
+	{
+		Task<NativePurchaseResult> PurchaseProduct(string p_sku);
 	}
 }
