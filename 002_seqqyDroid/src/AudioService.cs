@@ -3,6 +3,7 @@ using Android.Media;
 using Android.App;
 using seqqy.Resources;
 
+[assembly: Xamarin.Forms.Dependency(typeof(seqqy.Droid.AudioService))]
 namespace seqqy.Droid
 {
     /// <summary>

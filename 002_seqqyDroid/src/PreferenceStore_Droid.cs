@@ -10,6 +10,7 @@ using seqqy.Common;
 using Android.Media;
 using seqqy.Resources;
 
+[assembly: Xamarin.Forms.Dependency(typeof(seqqy.Droid.PreferenceStore_Droid))]
 namespace seqqy.Droid
 {
     /// <summary>
