@@ -327,6 +327,8 @@ namespace seqqy
             if (livello < 12) {
                 App.mGs.max_level++;
                 App.mGs.current_level = livello;
+            } else {
+                await Navigation.PushPopupAsync (new compliments (), true);
             }
             await TryToGoToNextLevel ();
         }
@@ -371,6 +373,8 @@ namespace seqqy
             int offx = 1;
             bool isFinito = false;
             await MostraWaiting ();
+            // The old board goes before the new one is drawn.
+            if (board != null) await CancellaScacchiera ();
             int r = 0;
             int c = 0;
             board = new Grid

@@ -1,5 +1,6 @@
 using Xamarin.Forms;
 using Plugin.Vibrate;
+using seqqy.Common;
 
 namespace seqqy
 {
@@ -11,13 +12,32 @@ namespace seqqy
 		/// </summary>
 		private bool tantoper;
 
-		public ToggleImageView(bool p_tantoper)
+		public ToggleImageView(bool p_tantoper) : this()
 		{
 			tantoper = p_tantoper;
 		}
 
+		/// <summary>
+		/// A tap flips IsPressed, then sends ToggleChanged with this control as sender.
+		/// </summary>
 		public ToggleImageView()
 		{
+			var tap = new TapGestureRecognizer();
+			tap.Tapped += (sender, e) => {
+				IsPressed = !IsPressed;
+				MessagingCenter.Send(new ToggleStateChanged { sender = this }, "ToggleChanged");
+			};
+			GestureRecognizers.Add(tap);
+		}
+
+		/// <summary>
+		/// Shows PressedImage while the toggle is on, NormalImage while it is off.
+		/// </summary>
+		protected override void OnPropertyChanged(string propertyName = null)
+		{
+			base.OnPropertyChanged(propertyName);
+			if (propertyName == IsPressedProperty.PropertyName || propertyName == NormalImageProperty.PropertyName || propertyName == PressedImageProperty.PropertyName)
+				Source = IsPressed ? PressedImage : NormalImage;
 		}
 
 

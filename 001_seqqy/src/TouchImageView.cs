@@ -1,5 +1,6 @@
 using Xamarin.Forms;
 using Plugin.Vibrate;
+using seqqy.Common;
 
 namespace seqqy
 {
@@ -11,13 +12,29 @@ namespace seqqy
 		/// </summary>
 		private bool tantoper;
 
-		public TouchImageView(bool p_tantoper)
+		public TouchImageView(bool p_tantoper) : this()
 		{
 			tantoper = p_tantoper;
 		}
 
+		/// <summary>
+		/// A tap sends StartButtonPressed with this control as sender.
+		/// </summary>
 		public TouchImageView()
 		{
+			var tap = new TapGestureRecognizer();
+			tap.Tapped += (sender, e) => MessagingCenter.Send(new ButtonPressed { sender = this }, "StartButtonPressed");
+			GestureRecognizers.Add(tap);
+		}
+
+		/// <summary>
+		/// Shows NormalImage.
+		/// </summary>
+		protected override void OnPropertyChanged(string propertyName = null)
+		{
+			base.OnPropertyChanged(propertyName);
+			if (propertyName == NormalImageProperty.PropertyName)
+				Source = NormalImage;
 		}
 
 
