@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Android.Billing;
 using Xunit;
@@ -33,9 +34,9 @@ namespace seqqy.Tests
             // From (0,0): two along a row, three along a diagonal, a knight's move; then the numbered
             // centre, an allowed jump that changes nothing.
             gioco.ToccaCelle(2, 18, 7);
-            Assert.Equal(3, Regex("vibrator: 100 ms", gioco.Console));
+            Assert.Equal(3, Conta("vibrator: 100 ms", gioco.Console));
             gioco.ToccaCelle(12);
-            Assert.Equal(3, Regex("vibrator: 100 ms", gioco.Console));
+            Assert.Equal(3, Conta("vibrator: 100 ms", gioco.Console));
             Assert.Equal(2, gioco.Valori().Count(v => v > 0));
         }
 
@@ -106,7 +107,7 @@ namespace seqqy.Tests
             gioco.Tocca("#liv");
             string schermo = gioco.Schermo();
             Assert.Contains("\"SCEGLI UN LIVELLO\"", schermo);
-            Assert.Equal(new[] { "\"5\"", "\"6\"", "\"7\"" }, System.Text.RegularExpressions.Regex.Matches(schermo, "Button (\"\\d+\")").Select(m => m.Groups[1].Value));
+            Assert.Equal(new[] { "\"5\"", "\"6\"", "\"7\"" }, Regex.Matches(schermo, "Button (\"\\d+\")").Select(m => m.Groups[1].Value));
             gioco.Tocca("Button \"7\"");
             Assert.Contains("SCEGLI UN LIVELLO:7", gioco.AspettaScacchiera(7));
         }
@@ -136,8 +137,8 @@ namespace seqqy.Tests
             gioco.Comando("resume");
             gioco.Tocca("#btnMusic");
             Assert.Contains("\"MUSIC OFF\"", gioco.Schermo());
-            Assert.Equal(2, Regex("media player: start", gioco.Console));
-            Assert.Equal(2, Regex("media player: stop", gioco.Console));
+            Assert.Equal(2, Conta("media player: start", gioco.Console));
+            Assert.Equal(2, Conta("media player: stop", gioco.Console));
         }
 
         [Fact]
@@ -147,8 +148,8 @@ namespace seqqy.Tests
             gioco.Tocca("#btnDemo");
             gioco.Tocca("\"DEMO ON\"");
             gioco.ToccaCelle(12);
-            string schermo = gioco.Aspetta(s => Regex("opacity=0.3", s) == 4);
-            var sbiadite = Gioco.Celle(schermo).Select((c, i) => i).Where(i => schermo.Split("Casella")[i + 1].Contains("opacity=0.3"));
+            string schermo = gioco.Aspetta(s => Conta("opacity=0.3", s) == 4);
+            var sbiadite = Enumerable.Range(0, 25).Where(i => schermo.Split("Casella")[i + 1].Contains("opacity=0.3"));
             Assert.Equal(new[] { 0, 4, 20, 24 }, sbiadite);
             gioco.Tocca("#btnDemo");
             Assert.Contains("\"DEMO OFF\"", gioco.Schermo());
@@ -205,6 +206,9 @@ namespace seqqy.Tests
             Assert.Contains("\"COMPLIMENTI!", gioco.Schermo());
         }
 
-        private static int Regex(string p_riga, string p_testo) => System.Text.RegularExpressions.Regex.Matches(p_testo, System.Text.RegularExpressions.Regex.Escape(p_riga)).Count;
+        /// <summary>
+        /// How many times p_riga occurs in p_testo.
+        /// </summary>
+        private static int Conta(string p_riga, string p_testo) => Regex.Matches(p_testo, Regex.Escape(p_riga)).Count;
     }
 }
