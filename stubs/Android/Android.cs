@@ -205,7 +205,7 @@ namespace Android.Preferences
     /// <summary>
     /// The default shared preferences live in one file, so they survive a restart: the file named by the
     /// environment variable SHARED_PREFS_FILE, else shared_prefs.txt in the working folder. One line a
-    /// value: type, key and value, tab-separated.
+    /// value: type, key and value, tab-separated. Used from the main thread only, as the app does.
     /// </summary>
     public static class PreferenceManager
     {
@@ -214,12 +214,9 @@ namespace Android.Preferences
         public static ISharedPreferences GetDefaultSharedPreferences(Context context)
         {
             string path = Path.GetFullPath(Environment.GetEnvironmentVariable("SHARED_PREFS_FILE") ?? "shared_prefs.txt");
-            lock (perFile)
-            {
-                if (!perFile.TryGetValue(path, out SharedPreferences prefs))
-                    perFile[path] = prefs = new SharedPreferences(path);
-                return prefs;
-            }
+            if (!perFile.TryGetValue(path, out SharedPreferences prefs))
+                perFile[path] = prefs = new SharedPreferences(path);
+            return prefs;
         }
 
         private class SharedPreferences : ISharedPreferences, ISharedPreferencesEditor
@@ -252,17 +249,15 @@ namespace Android.Preferences
 
             private ISharedPreferencesEditor Put(string key, object value)
             {
-                lock (values)
-                    values[key] = value;
+                values[key] = value;
                 return this;
             }
 
             public void Apply()
             {
                 var lines = new List<string>();
-                lock (values)
-                    foreach (var entry in values)
-                        lines.Add((entry.Value is int ? "int" : entry.Value is bool ? "bool" : "string") + "\t" + entry.Key + "\t" + entry.Value);
+                foreach (var entry in values)
+                    lines.Add((entry.Value is int ? "int" : entry.Value is bool ? "bool" : "string") + "\t" + entry.Key + "\t" + entry.Value);
                 File.WriteAllLines(path, lines);
             }
         }
