@@ -92,9 +92,7 @@ namespace Emulatore
             Sul(() =>
             {
                 PopupNavigation.Instance.PopAllAsync(false);
-                if (!inBackground)
-                    attivita.PerformPause();
-                attivita.PerformStop();
+                InBackground(true);
                 attivita.PerformDestroy();
             });
             looper.Quit();
