@@ -191,7 +191,10 @@ namespace seqqy
                 }
                 Task.Yield();
             }
-            grdOuter.Children.Add(board);
+            // Like the rows, the board is attached to the outer grid only once, with its first cell.
+            if (row == 0 && col == 0) {
+                grdOuter.Children.Add(board);
+            }
         }
         /// <summary>
         /// The effect plays only when another cell is pressed. The previous current cell is reset

@@ -45,7 +45,9 @@ namespace seqqy.Droid
        
         public bool PlayWavFile(string fileName)
         {
-            // Assumes a player was already created by PlayMp3File; otherwise this field is null.
+            // With no player yet, or a stopped one that would need preparing again, the ring is
+            // loaded afresh as PlayMp3File does.
+            if (_mediaPlayer == null || !_mediaPlayer.IsPlaying) return PlayMp3File(fileName);
             _mediaPlayer.Start();
             return (true);
         }

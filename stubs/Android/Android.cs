@@ -294,6 +294,8 @@ namespace Android.Media
             }
         }
 
+        public bool IsPlaying => playing;
+
         public void Start()
         {
             playing = true;
