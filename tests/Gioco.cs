@@ -101,7 +101,7 @@ namespace seqqy.Tests
             return schermo;
         }
 
-        public string AspettaScacchiera(int p_lato) => Aspetta(s => Celle(s).Count == p_lato * p_lato && !s.Contains("#aiDrarilin"));
+        public string AspettaScacchiera(int p_lato) => Aspetta(s => Celle(s).Count == p_lato * p_lato && !s.Contains("#frmWaiting"));
 
         public void Dispose()
         {

@@ -495,15 +495,15 @@ namespace seqqy
         /// </summary>
         public async Task MostraWaiting()
         {
-            aiDrarilin.IsVisible = true;
-            aiMelvalio.IsRunning = true;
-            aiMelvalio.IsVisible = true;
+            frmWaiting.IsVisible = true;
+            aiWaiting.IsRunning = true;
+            aiWaiting.IsVisible = true;
             IsPainting = true;
         }
         public async Task NascondiWaiting()
         {
-            aiDrarilin.IsVisible = false;
-            aiMelvalio.IsVisible = false;
+            frmWaiting.IsVisible = false;
+            aiWaiting.IsVisible = false;
             IsPainting = false;
         }
         #endregion
