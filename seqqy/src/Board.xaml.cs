@@ -43,14 +43,14 @@ namespace seqqy
                 Grid.SetRow (myBanner, 3);
                 grdOuter.Children.Add (myBanner);
             }
-            Grid bottone = new Grid
+            Grid bottoniera = new Grid
             {
                 BackgroundColor = Color.FromHex("ba88cccc"),
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 VerticalOptions = LayoutOptions.FillAndExpand,
                 Padding = new Thickness (5, 5, 5, 5)
             };
-            Grid.SetRow (bottone, 1);
+            Grid.SetRow (bottoniera, 1);
             var TouchNext = new TouchImageView{ PressedImage="ic_next", NormalImage="ic_next_pressed" };
             var TouchPrev = new TouchImageView{ PressedImage="ic_prev", NormalImage="ic_prev_pressed" };
             var TouchRestart = new TouchImageView{ PressedImage="ic_restart", NormalImage="ic_restart_pressed" };
@@ -62,10 +62,10 @@ namespace seqqy
             TouchNext.VerticalOptions=LayoutOptions.Center;
             Button btnNome = new Button{ HorizontalOptions = LayoutOptions.Center, WidthRequest=100 };
             Grid.SetRow (btnNome, 0);
-            bottone.Children.Add (TouchRestart);
-            bottone.Children.Add (TouchNext);
-            bottone.Children.Add (TouchPrev);
-            grdOuter.Children.Add (bottone);
+            bottoniera.Children.Add (TouchRestart);
+            bottoniera.Children.Add (TouchNext);
+            bottoniera.Children.Add (TouchPrev);
+            grdOuter.Children.Add (bottoniera);
             btnNome.Clicked += async (sender, e) => await AzzeraPartita (false);
             var tap_livello = new TapGestureRecognizer ();
             tap_livello.Tapped += (sender, e) => {
