@@ -27,8 +27,7 @@ namespace seqqy
             InitializeComponent();
             // Zero means nothing has been stored yet, so the first run starts with max_level 6,
             // the 5x5 board.
-            int livelloMax = App.mGs.max_level;
-            if (livelloMax == 0)
+            if (App.mGs.max_level == 0)
             {
                 App.mGs.max_level = 6;
             }
@@ -122,10 +121,9 @@ namespace seqqy
         }
         public async Task DScacchiera(AbsoluteLayout riga, int row, int col)
         {
-            int dimBoard = livello;
             // The grid is (livello - 1) cells per side, so livello 6 gives a 5x5 board; on a
             // 370-wide screen each cell is (370 - 10) / 5 = 72 units.
-            int dimCasella = (int)((App.ScreenSize.Width-10) / (dimBoard - 1));
+            int dimCasella = (int)((App.ScreenSize.Width-10) / (livello - 1));
             Grid.SetRow(board, 2);
             for (int i = row; i<row + 1; i++)
             {
@@ -179,8 +177,7 @@ namespace seqqy
                         }
                     };
                     x.GestureRecognizers.Add(tap);
-                    int offsetx = 0;
-                    AbsoluteLayout.SetLayoutBounds(x, new Rectangle(offsetx + (dimCasella * j), dimCasella * i, dimCasella - 3, dimCasella - 3));
+                    AbsoluteLayout.SetLayoutBounds(x, new Rectangle(dimCasella * j, dimCasella * i, dimCasella - 3, dimCasella - 3));
                     riga.Children.Add(x);
                     await RuotaCasella (x, true);
                 }
