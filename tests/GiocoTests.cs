@@ -7,7 +7,7 @@ using Xunit;
 namespace seqqy.Tests
 {
     /// <summary>
-    /// One test a job of the game, driven by the taps and keys a player uses.
+    /// One test for each thing the game does, driven by the taps and keys a player uses.
     /// </summary>
     public class GiocoTests
     {
